@@ -732,7 +732,7 @@ namespace GameOfLife_Remaster
                 // Values outside the speed buttons' range are pulled in, so 20 becomes 62; a
                 // number too large for int fails TryParse and the interval stays unchanged.
                 if (m.Success && int.TryParse(m.Groups[1].Value, out int ms))
-                    _intervalMs = Math.Clamp(ms, 62, 8000);
+                    _intervalMs = Math.Max(62, Math.Min(8000, ms));
             }
             catch { }
         }
