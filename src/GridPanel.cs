@@ -5,7 +5,7 @@
  * changing either moves everything together. A left click does one of three things, chosen by the
  * mode flags: it toggle-paints cells, drags a capture rectangle, or stamps the ghost shape. Edits
  * raise GridChanged. A finished capture passes the selected live cells to CaptureCompleted, or
- * raises CaptureCancelled when the selection is empty.
+ * raises CaptureCancelled when the selection is empty or the capture ends without one.
  */
 using System;
 using System.Collections.Generic;
@@ -138,9 +138,11 @@ public class GridPanel : Panel
         _camX = 0;
         _camY = 0;
         _cellSize = 16;
+        bool wasCapturing = _captureMode;
         ExitCaptureMode();
         ExitPlacementMode();
         Invalidate();
+        if (wasCapturing) CaptureCancelled?.Invoke();
     }
 
     // ============================================================
@@ -398,7 +400,7 @@ public class GridPanel : Panel
         // Escape leaves whichever mode is active and is always marked handled.
         if (e.KeyCode == Keys.Escape)
         {
-            if (_captureMode) ExitCaptureMode();
+            if (_captureMode) { ExitCaptureMode(); CaptureCancelled?.Invoke(); }
             if (_placementMode) ExitPlacementMode();
             e.Handled = true;
             return;
@@ -454,11 +456,12 @@ public class GridPanel : Panel
     private void FinishCapture()
     {
         var rect = GetSelectionRect();
-        // A drag under 2 px in either direction counts as a click: capture ends quietly without
-        // raising CaptureCancelled.
+        // A drag under 2 px in either direction counts as a click: capture ends and raises
+        // CaptureCancelled.
         if (rect.Width < 2 || rect.Height < 2)
         {
             ExitCaptureMode();
+            CaptureCancelled?.Invoke();
             return;
         }
 
