@@ -112,6 +112,8 @@ namespace GameOfLife_Remaster
             toolStripButton1.Enabled = true;
             toolStripButton2.Enabled = false;
             toolStripButton6.Click += toolStripButton6_Click;
+            // The intro comes first, so LoadSettings reads a hideIntro flag ticked in it.
+            ToastForm.ShowIfNeeded(this);
             // Settings must load before the interval is copied to the timer and shown, or the
             // default 1000 ms would stay in effect.
             LoadSettings();
@@ -131,7 +133,6 @@ namespace GameOfLife_Remaster
                 if (_musicPlaying) StartMusic();
             };
             startupTimer.Start();
-            ToastForm.ShowIfNeeded(this);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
@@ -727,6 +728,8 @@ namespace GameOfLife_Remaster
                     _musicPlaying = false;
                 else if (json.Contains("\"musicOn\":true"))
                     _musicPlaying = true;
+                // Restore intro flag, so the next save keeps it
+                _hideIntro = json.Contains("\"hideIntro\":true");
                 // Restore speed
                 var m = System.Text.RegularExpressions.Regex.Match(json, "\"intervalMs\":(\\d+)");
                 // Values outside the speed buttons' range are pulled in, so 20 becomes 62; a

@@ -127,7 +127,7 @@ public class ToastForm : Form
         // BtnOk_Click reads this box's Checked state to decide whether to write the flag.
         _chkHide = new CheckBox
         {
-            Visible = false, Text = "Ne plus afficher au démarrage",
+            Text = "Ne plus afficher au démarrage",
             Location = new Point(22, 498), AutoSize = true,
             ForeColor = Color.FromArgb(150, 150, 180)
         };
