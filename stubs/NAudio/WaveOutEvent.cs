@@ -14,7 +14,7 @@ public class WaveOutEvent : IDisposable
 {
     private readonly SynchronizationContext? _context = SynchronizationContext.Current;
     private AudioFileReader? _reader;
-    private Thread? _thread;
+    private volatile Thread? _thread;
     private volatile bool _stopRequested;
 
     public event EventHandler? PlaybackStopped;
