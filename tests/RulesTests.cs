@@ -21,7 +21,7 @@ public class RulesTests
         Assert.Equal(block, Next((0, 0), (1, 0), (0, 1), (1, 1)));
         Assert.Equal(new HashSet<(int, int)> { (0, 0), (1, 0), (2, 0), (0, 1), (2, 1), (0, 2), (1, 2), (2, 2) },
             Next((1, 0), (0, 1), (1, 1), (2, 1), (1, 2)));
-        Assert.Equal(new HashSet<(int, int)> { (0, 0), (1, 0), (0, 1), (1, 1) }, Next((0, 0), (1, 0), (0, 1)));
+        Assert.Equal(block, Next((0, 0), (1, 0), (0, 1)));
     }
 
     [Fact]
