@@ -395,6 +395,10 @@ public class GridPanel : Panel
     // ============================================================
     // Clavier
     // ============================================================
+    // Arrow keys are input for the panel, not dialog keys that move the focus to another control.
+    protected override bool IsInputKey(Keys keyData) =>
+        keyData is Keys.Left or Keys.Right or Keys.Up or Keys.Down || base.IsInputKey(keyData);
+
     private void OnKeyDown(object? sender, KeyEventArgs e)
     {
         // Escape leaves whichever mode is active and is always marked handled.
