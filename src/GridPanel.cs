@@ -358,7 +358,8 @@ public class GridPanel : Panel
         if (e.Button == MouseButtons.Right && _isPanning)
         {
             _isPanning = false;
-            Cursor = Cursors.Default;
+            // The active mode keeps its cursor once the pan ends.
+            Cursor = _captureMode ? Cursors.Cross : _placementMode ? Cursors.Hand : Cursors.Default;
             return;
         }
 
