@@ -508,11 +508,11 @@ public class GridPanel : Panel
     }
 
     /// <summary>
-    /// Pixel coordinates inside the panel are non-negative, so the division rounds down to whole
-    /// cells; the camera offset may be negative.
+    /// Rounds down to whole cells, also for the negative pixels of a drag past the left or top
+    /// edge; the camera offset may be negative.
     /// </summary>
     private (int X, int Y) ScreenToCell(int px, int py) =>
-        (px / _cellSize + _camX, py / _cellSize + _camY);
+        ((int)Math.Floor((double)px / _cellSize) + _camX, (int)Math.Floor((double)py / _cellSize) + _camY);
 
     private void SetCell(int cx, int cy, bool alive)
     {
