@@ -162,7 +162,10 @@ public class ToastForm : Form
                 json = System.Text.RegularExpressions.Regex.Replace(
                     json, "\"hideIntro\":(true|false)", "\"hideIntro\":true");
             else
-                json = json.Replace("}", ",\"hideIntro\":true}");
+                // The key goes before the last closing brace, after a comma unless the object is
+                // empty.
+                json = System.Text.RegularExpressions.Regex.Replace(json, @"(\{?)\s*\}\s*$",
+                    m => m.Groups[1].Value + (m.Groups[1].Length == 0 ? "," : "") + "\"hideIntro\":true}");
             File.WriteAllText(_settingsPath, json);
         }
     }
