@@ -401,7 +401,10 @@ namespace GameOfLife_Remaster
             var thumb = GenerateThumbnail(normalized);
 
             SaveCreature(name, normalized, thumb);
-            AddToLibrary(name, thumb);
+            // A name already listed keeps its entry, which takes the new thumbnail.
+            var listed = _libraryView.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Tag?.ToString() == name);
+            if (listed != null) _libraryImages.Images[listed.ImageIndex] = thumb;
+            else AddToLibrary(name, thumb);
         }
 
         private void SaveCreature(string name, List<(int x, int y)> cells, Bitmap thumb)
