@@ -240,14 +240,12 @@ public class GridPanel : Panel
 
         if (_placementMode && _ghostShape.Count > 0)
         {
-            // These locals hold the anchor cell under the last mouse position, not the camera
-            // origin.
-            var (camX, camY) = ScreenToCell(_mousePos.X, _mousePos.Y);
+            var (anchorX, anchorY) = ScreenToCell(_mousePos.X, _mousePos.Y);
             using var brushGhost = new SolidBrush(Color.FromArgb(100, 100, 220, 100));
             foreach (var (px, py) in _ghostShape)
             {
-                int wx = camX + px;
-                int wy = camY + py;
+                int wx = anchorX + px;
+                int wy = anchorY + py;
                 // Converts the world cell back to pixels by subtracting the camera origin; offsets
                 // beyond the panel simply fall outside the painted area.
                 int sx = (wx - _camX) * _cellSize;
@@ -380,15 +378,15 @@ public class GridPanel : Panel
         // Zoom keeps the cell under the cursor fixed: note that cell, change the size, then solve
         // for the camera. With cursor x=100, camera 0 and size 16, the cell is 6; at size 18 the
         // camera becomes 6 - 100/18 = 1, and 100/18 + 1 is still 6.
-        var (before_x, before_y) = ScreenToCell(e.X, e.Y);
+        var (beforeX, beforeY) = ScreenToCell(e.X, e.Y);
 
         // Only the sign of Delta counts: each event changes the size by 2 within [4, 64].
         _cellSize = e.Delta > 0
             ? Math.Min(CellSizeMax, _cellSize + 2)
             : Math.Max(CellSizeMin, _cellSize - 2);
 
-        _camX = before_x - (e.X / _cellSize);
-        _camY = before_y - (e.Y / _cellSize);
+        _camX = beforeX - (e.X / _cellSize);
+        _camY = beforeY - (e.Y / _cellSize);
 
         Invalidate();
     }
