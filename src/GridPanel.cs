@@ -16,7 +16,7 @@ using System.Windows.Forms;
 namespace GameOfLife_Remaster;
 
 /// <summary>
-/// Panneau ŕ dessiner optimisé pour une grille infinie.
+/// Panneau à dessiner optimisé pour une grille infinie.
 /// Utilise un HashSet pour ne stocker que les cellules vivantes.
 /// </summary>
 public class GridPanel : Panel
