@@ -51,7 +51,7 @@ namespace GameOfLife_Remaster
         /// <summary>
         /// Hosts the cells and raises the population, capture and cancel events wired in BuildUI.
         /// </summary>
-        private GridPanel _centerPanel; //to be drawn
+        private GridPanel _centerPanel;
         private Panel _rightPanel;
        
         private Label _lblGeneration;
