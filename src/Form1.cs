@@ -679,9 +679,7 @@ namespace GameOfLife_Remaster
             using (var dlg = new SoupDialog())
             {
                 if (dlg.ShowDialog() != DialogResult.OK) return;
-                int size = dlg.GridSize;
-                int density = dlg.Density;
-                GenerateSoup(size, density);
+                GenerateSoup(dlg.GridSize, dlg.Density);
             }
         }
 
