@@ -33,13 +33,13 @@ namespace GameOfLife_Remaster
             {
                 // Copies the structure out of unmanaged memory so its fields can be edited as a
                 // managed value.
-                var mmi = (MINMAXINFO)System.Runtime.InteropServices.Marshal.PtrToStructure(
+                var mmi = (MINMAXINFO)Marshal.PtrToStructure(
                               m.LParam, typeof(MINMAXINFO));
                 mmi.ptMinTrackSize.X = 1280;
                 mmi.ptMinTrackSize.Y = 730;
                 // Writing the edited copy back is what makes the new minimum take effect; without
                 // it Windows would read the untouched original.
-                System.Runtime.InteropServices.Marshal.StructureToPtr(mmi, m.LParam, true);
+                Marshal.StructureToPtr(mmi, m.LParam, true);
             }
             // Runs for every message, including the edited one, so default handling is never
             // skipped.
