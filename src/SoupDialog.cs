@@ -23,10 +23,10 @@ public class SoupDialog : Form
     /// </summary>
     public int Density { get; private set; } = 35;
 
-    TrackBar? _trackSize = null!;
-    TrackBar? _trackDensity = null!;
-    Label? _lblSizeVal = null!;
-    Label? _lblDensityVal = null!;
+    TrackBar _trackSize = null!;
+    TrackBar _trackDensity = null!;
+    Label _lblSizeVal = null!;
+    Label _lblDensityVal = null!;
 
     public SoupDialog()
     {

@@ -24,7 +24,7 @@ public class ToastForm : Form
     /// the path ShowIfNeeded builds.
     /// </summary>
     private readonly string _settingsPath;
-    private CheckBox? _chkHide = null!;
+    private CheckBox _chkHide = null!;
 
     public ToastForm()
     {
@@ -150,7 +150,7 @@ public class ToastForm : Form
 
     private void BtnOk_Click(object? sender, EventArgs e)
     {
-        if (_chkHide!.Checked)
+        if (_chkHide.Checked)
         {
             // CreateDirectory does nothing when the folder already exists.
             Directory.CreateDirectory(Path.GetDirectoryName(_settingsPath)!);
